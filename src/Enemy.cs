@@ -63,6 +63,11 @@ public class Enemy : MonoBehaviour
 
     public void TakeDamage(int damageAmount)
     {
+        // A second hit in the same frame, before Destroy takes effect, must not pay again.
+        if (health <= 0)
+        {
+            return;
+        }
         health -= damageAmount;
         if (health <= 0)
         {

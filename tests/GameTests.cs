@@ -120,6 +120,8 @@ public class GameTests
         Assert.Equal(5, near.health);
         Program.Play("0.4");
         Assert.True(near == null);
+        // Unity destroys at the frame's end, so a second projectile can still hit the same frame.
+        near.TakeDamage(5);
         Assert.Equal(100, manager.money);
 
         var tower = Object.FindObjectsOfType<FightTower>()[0];
