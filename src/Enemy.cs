@@ -21,11 +21,11 @@ public class Enemy : MonoBehaviour
         GameObject waypointsContainer = GameObject.Find("WaypointsContainer");
         if (waypointsContainer != null)
         {
-            int waypointCountr = waypointsContainer.transform.childCount;
+            int waypointCount = waypointsContainer.transform.childCount;
             // The array is rebuilt from the container's children in hierarchy order, which sets
             // the path order.
-            waypoints = new Transform[waypointCountr];
-            for (int i = 0; i < waypointCountr; i++)
+            waypoints = new Transform[waypointCount];
+            for (int i = 0; i < waypointCount; i++)
             {
                 waypoints[i] = waypointsContainer.transform.GetChild(i);
             }
@@ -39,8 +39,8 @@ public class Enemy : MonoBehaviour
         {
             // Step is speed times frame time along the unit direction, e.g. 2 × 0.02 = 0.04 units
             // per frame, well under the 0.1 snap radius.
-            Vector2 targetPosition = (waypoints[currentWaypointIndex].position - transform.position).normalized;
-            transform.Translate(targetPosition * speed * Time.deltaTime);
+            Vector2 direction = (waypoints[currentWaypointIndex].position - transform.position).normalized;
+            transform.Translate(direction * speed * Time.deltaTime);
 
             if (Vector2.Distance(transform.position, waypoints[currentWaypointIndex].position) < 0.1f)
             {

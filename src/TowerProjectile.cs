@@ -20,8 +20,8 @@ public class TowerProjectile : MonoBehaviour
         // itself.
         if (target != null)
         {
-            Vector2 targetPosition = (target.position - transform.position).normalized;
-            transform.Translate(targetPosition * speed * Time.deltaTime);
+            Vector2 direction = (target.position - transform.position).normalized;
+            transform.Translate(direction * speed * Time.deltaTime);
 
             if (Vector2.Distance(transform.position, target.position) < 0.1f)
             {
