@@ -9,11 +9,11 @@ public class HighDamagePrefab : MonoBehaviour
     public int newTowerCost;
     public void Start()
     {
-        PlaceTower[] pt = FindObjectsOfType<PlaceTower>();
-        for (int i = 0; i < pt.Length; i++)
+        PlaceTower[] placeTowers = FindObjectsOfType<PlaceTower>();
+        for (int i = 0; i < placeTowers.Length; i++)
         {
-            pt[i].towerPrefab = newTowerPrefab;
-            pt[i].towerCost = newTowerCost;
+            placeTowers[i].towerPrefab = newTowerPrefab;
+            placeTowers[i].towerCost = newTowerCost;
         }
     }
 }
