@@ -46,7 +46,7 @@ public class WaveSpawner : MonoBehaviour
     void SpawnEnemy()
     {
         // Next's upper bound is exclusive, so any prefab index can be picked.
-        GameObject enemy = Instantiate(enemyPrefab[new System.Random().Next(0, enemyPrefab.Length)], spawnPoint.position, spawnPoint.rotation);
+        Instantiate(enemyPrefab[new System.Random().Next(0, enemyPrefab.Length)], spawnPoint.position, spawnPoint.rotation);
          
     }
 
